@@ -686,6 +686,7 @@ public class GameManager : MonoBehaviour
 		if(tile1.pos.x == tile2.pos.x && tile1.pos.y == tile2.pos.y)
 		{
 			print("清除同位子牌組");
+			drawLine.ClearPath();
 			
 			tileA.SetTileTexture(0);
 			tileB.SetTileTexture(0);
