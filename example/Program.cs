@@ -9,7 +9,7 @@ public static class Commands
 {
 	public const string Help = "commands: click NAME, key A|X|Escape, wait SECONDS, show, quit\n";
 
-	// Loads a scene as the game does: the load ends one frame, and the next starts its scripts.
+	// Loads a scene as the game does: the load ends a frame, and the next starts its scripts.
 	public static void Load(string scene)
 	{
 		Host.buildScene = Scenes.Build;
@@ -17,10 +17,11 @@ public static class Commands
 		Step(null, KeyCode.None);
 	}
 
+	// The frame that takes the input, and the next one, which shows what it did.
 	static void Step(Vector3? click, KeyCode key)
 	{
-		if(Host.Frame(click, key))
-			Host.Frame();
+		Host.Frame(click, key);
+		Host.Frame();
 	}
 
 	public static string Run(string line)
@@ -37,7 +38,7 @@ public static class Commands
 			Step(null, key);
 		else if(words[0] == "wait" && float.TryParse(arg, out seconds))
 			for(int i = 0; i < Math.Round(seconds / Host.frameTime); i++)
-				Step(null, KeyCode.None);
+				Host.Frame();
 		else if(words[0] == "show")
 			return Show();
 		else

@@ -32,8 +32,7 @@ namespace UnityEngine
 
 		// Runs one frame with the input given for it: Start once before an object's first Update,
 		// Update on each active behaviour, then the removals that are due and a level load.
-		// Returns true when a level was loaded.
-		public static bool Frame(Vector3? click = null, KeyCode key = KeyCode.None)
+		public static void Frame(Vector3? click = null, KeyCode key = KeyCode.None)
 		{
 			Input.click = click != null;
 			Input.mousePosition = click ?? Input.mousePosition;
@@ -61,14 +60,13 @@ namespace UnityEngine
 			}
 			string level = Application.next;
 			if(level == null)
-				return false;
+				return;
 			Application.next = null;
 			scene.Clear();
 			started.Clear();
 			doomed.Clear();
 			Application.loadedLevelName = level;
 			buildScene(level);
-			return true;
 		}
 
 		static void Remove(GameObject g)
