@@ -137,7 +137,7 @@ namespace UnityEngine
 	{
 		Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
-		public Vector3 localPosition;
+		Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1f, 1f, 1f);
 		public Quaternion rotation = Quaternion.identity;
 

@@ -2,15 +2,14 @@
 // as an unrotated Unity camera does, and a raycast against flat colliders that face it.
 namespace UnityEngine
 {
+	// Every ray runs along +z from its origin.
 	public struct Ray
 	{
 		public Vector3 origin;
-		public Vector3 direction;
 
-		public Ray(Vector3 origin, Vector3 direction)
+		public Ray(Vector3 origin)
 		{
 			this.origin = origin;
-			this.direction = direction;
 		}
 	}
 
@@ -31,9 +30,9 @@ namespace UnityEngine
 
 	public class Camera : Component
 	{
-		public float orthographicSize = 6f;
-		public float pixelWidth = 800f;
-		public float pixelHeight = 600f;
+		float orthographicSize = 6f;
+		float pixelWidth = 800f;
+		float pixelHeight = 600f;
 
 		// The camera on the object tagged MainCamera.
 		public static Camera main
@@ -52,7 +51,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Vector3 offset = new Vector3(position.x - pixelWidth / 2f, position.y - pixelHeight / 2f, 0f) * UnitsPerPixel;
-			return new Ray(transform.position + offset, new Vector3(0f, 0f, 1f));
+			return new Ray(transform.position + offset);
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
