@@ -84,7 +84,19 @@ public static class Commands
 		return s.Append("\n").ToString();
 	}
 
-	// Rows from the top; each face is read back from the tile's texture offset.
+	// The face a player sees, read back from the tile's texture offset.
+	public static int Face(Tile tile)
+	{
+		Vector2 offset = tile.renderer.material.GetTextureOffset("_MainTex");
+		return (4 - (int)Math.Round(offset.y * 5)) * 5 + (int)Math.Round(offset.x * 5);
+	}
+
+	public static bool Selected(Tile tile)
+	{
+		return tile.renderer.material.color.Equals(Color.yellow);
+	}
+
+	// Rows from the top.
 	static void Board(StringBuilder s, GameManager game)
 	{
 		s.Append("board: a tile's name is the number before its row plus its column; * is selected\n");
@@ -94,10 +106,7 @@ public static class Commands
 			for(int column = 0; column < game.x; column++)
 			{
 				Tile tile = game._tiles[row * game.x + column];
-				Vector2 offset = tile.renderer.material.GetTextureOffset("_MainTex");
-				int face = (4 - (int)Math.Round(offset.y * 5)) * 5 + (int)Math.Round(offset.x * 5);
-				bool selected = tile.renderer.material.color.Equals(Color.yellow);
-				s.Append(tile.transform.localScale == Vector3.zero ? " .. " : " " + face.ToString("00") + (selected ? "*" : " "));
+				s.Append(tile.transform.localScale == Vector3.zero ? " .. " : " " + Face(tile).ToString("00") + (Selected(tile) ? "*" : " "));
 			}
 			s.Append("\n");
 		}

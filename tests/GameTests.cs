@@ -25,16 +25,8 @@ public class GameTests
 	static float Fill(string name) { return GameObject.Find(name).GetComponent<UISprite>().fillAmount; }
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 	static int Sounds(string name) { return Host.scene.Count(g => g.name == name + "(Clone)"); }
-	static bool Selected(Tile tile) { return tile.renderer.material.color.Equals(Color.yellow); }
 	static bool Removed(Tile tile) { return !tile.type && tile.transform.localScale == Vector3.zero; }
 	static string Path(GameManager game) { return string.Join(" ", game.drawLine.waypoints.Select(w => w.name)); }
-
-	// The face a player sees, read back from the texture offset.
-	static int Face(Tile tile)
-	{
-		Vector2 offset = tile.renderer.material.GetTextureOffset("_MainTex");
-		return (4 - (int)System.Math.Round(offset.y * 5)) * 5 + (int)System.Math.Round(offset.x * 5);
-	}
 
 	static GameManager Level(int levelnum)
 	{
@@ -154,7 +146,7 @@ public class GameTests
 			Assert.Equal(border, Removed(tile));
 			Assert.Equal(id.ToString(), tile.name);
 			Assert.Equal(new Vector3(id % 8 - 3.5f, id / 8 - 4.5f, 0f), tile.transform.position);
-			Assert.True(border || Face(tile) == tile.idTex && tile.idTex >= 0 && tile.idTex < 25);
+			Assert.True(border || Commands.Face(tile) == tile.idTex && tile.idTex >= 0 && tile.idTex < 25);
 		}
 		Assert.All(game._tiles.Where(t => t.type).GroupBy(t => t.idTex), faces => Assert.Equal(0, faces.Count() % 2));
 		Assert.Equal("ui011_03", Sprite("ui011"));
@@ -169,12 +161,12 @@ public class GameTests
 		game._tiles[10].Init(2);
 		game._tiles[14].Init(0);
 		Run("click 10");
-		Assert.True(Selected(game._tiles[10]));
+		Assert.True(Commands.Selected(game._tiles[10]));
 		Assert.Equal(1, Sounds("s03"));
 		Run("click 11");
-		Assert.False(Selected(game._tiles[10]) || Selected(game._tiles[11]) || Removed(game._tiles[11]));
+		Assert.False(Commands.Selected(game._tiles[10]) || Commands.Selected(game._tiles[11]) || Removed(game._tiles[11]));
 		Run("click 9", "click 9");
-		Assert.False(Selected(game._tiles[9]));
+		Assert.False(Commands.Selected(game._tiles[9]));
 		Run("click 9", "click 14");
 		Assert.True(Removed(game._tiles[9]) && Removed(game._tiles[14]));
 		Assert.Equal(1, Sounds("s06"));
@@ -207,7 +199,7 @@ public class GameTests
 		Run("click " + first, "click " + second);
 		Assert.Equal(path != null, Removed(game._tiles[first]) && Removed(game._tiles[second]));
 		Assert.Equal(path ?? "", Path(game));
-		Assert.True(path != null || !Selected(game._tiles[first]) && !Selected(game._tiles[second]));
+		Assert.True(path != null || !Commands.Selected(game._tiles[first]) && !Commands.Selected(game._tiles[second]));
 	}
 
 	[Fact]
@@ -263,9 +255,9 @@ public class GameTests
 		string before = string.Join(",", game._tiles.Where(t => t.type).Select(t => t.idTex).OrderBy(f => f));
 		Run("click ui009");
 		Assert.Equal("2", GameObject.Find("ui009_num").GetComponent<UILabel>().text);
-		Assert.False(Selected(game._tiles[11]));
+		Assert.False(Commands.Selected(game._tiles[11]));
 		Assert.True(Removed(game._tiles[9]) && Removed(game._tiles[10]));
-		Assert.Equal(before, string.Join(",", game._tiles.Where(t => t.type).Select(t => Face(t)).OrderBy(f => f)));
+		Assert.Equal(before, string.Join(",", game._tiles.Where(t => t.type).Select(t => Commands.Face(t)).OrderBy(f => f)));
 		Run("click ui009", "click ui009");
 		int[] faces = game._tiles.Select(t => t.idTex).ToArray();
 		Run("click ui009");
@@ -281,9 +273,9 @@ public class GameTests
 		Run("click ui007_01", "wait 2", "click 9");
 		Assert.True(Shown("ui007_02") && !Shown("ui007_01"));
 		Assert.Equal(timer, Fill("ui010_03"));
-		Assert.False(Selected(game._tiles[9]));
+		Assert.False(Commands.Selected(game._tiles[9]));
 		Run("click ui007_02", "click 9");
-		Assert.True(Selected(game._tiles[9]));
+		Assert.True(Commands.Selected(game._tiles[9]));
 	}
 
 	[Fact]
@@ -297,7 +289,7 @@ public class GameTests
 		Assert.True(Shown("s01"));
 		Run("click ui006_01", "click 9");
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
-		Assert.True(Shown("ui006_02") && Selected(game._tiles[9]));
+		Assert.True(Shown("ui006_02") && Commands.Selected(game._tiles[9]));
 		Assert.Equal(0, Sounds("s03"));
 	}
 
@@ -308,7 +300,7 @@ public class GameTests
 		Run("wait 96.1", "click 9");
 		Assert.True(Shown("ClearanceGUI") && Shown("ui013_03") && !Shown("ui013_05"));
 		Assert.Equal("ui013_06_00", Sprite("ui013_06"));
-		Assert.False(Selected(game._tiles[9]));
+		Assert.False(Commands.Selected(game._tiles[9]));
 		Run("click ui013_03");
 		Assert.Equal("EL001", Application.loadedLevelName);
 		Assert.False(Shown("ClearanceGUI"));
