@@ -191,10 +191,10 @@ public class _01_MenuUI : MonoBehaviour
 		//清除記憶
 		if(Input.GetKeyDown(KeyCode.X))
 		{
-			// Clears every saved key, including the music and sound settings. Icons that are
-			// already switched keep their sprite, because the judgment methods never switch them
-			// back.
+			// Clears every saved key, including the music and sound settings, then reloads the
+			// menu, so Start sets the defaults again and the icons start over.
 			PlayerPrefs.DeleteAll();
+			Application.LoadLevel("EL000");
 			print("Remove");
 		}
 		

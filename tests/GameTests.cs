@@ -99,11 +99,16 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M4_KeyXClearsAllSavedData()
+	public void M4_KeyXClearsAllSavedDataAndRestoresTheDefaults()
 	{
+		PlayerPrefs.SetInt("LV02_Clearance", 1);
+		PlayerPrefs.SetInt("LV02_star", 2);
 		Commands.Load("EL000");
 		Run("key X");
-		Assert.Empty(PlayerPrefs.all);
+		Assert.Equal(0, PlayerPrefs.GetInt("LV02_Clearance") + PlayerPrefs.GetInt("LV02_star"));
+		Assert.Equal("ui002_02", Sprite("ui002_02"));
+		Run("click ui002_01");
+		Assert.Equal("EL001", Application.loadedLevelName);
 	}
 
 	[Fact]
