@@ -1033,7 +1033,8 @@ public class GameManager : MonoBehaviour
 				
 				if(returnValue)
 				{
-					drawLine.waypoints.Add(temp2[i].transform);
+					// CheckTwoStep has just added the corner next to b, so temp2[i], next to a, goes before it.
+					drawLine.waypoints.Insert(drawLine.waypoints.Count - 1, temp2[i].transform);
 
 
 					drawLine.waypoints.Add(b.transform);
