@@ -1,4 +1,4 @@
-// The jobs of shared/DESIGN.md, played through the example's scenes and commands.
+// The menu and the levels, played through the example's scenes and commands.
 using UnityEngine;
 using System.Linq;
 using Xunit;
@@ -60,7 +60,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M1_FirstStartWritesTheSaveDefaults()
+	public void FirstStartWritesTheSaveDefaults()
 	{
 		Commands.Load("EL000");
 		Assert.Equal(1, PlayerPrefs.GetInt("LV01_Clearance"));
@@ -74,7 +74,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M2_MapShowsUnlockedLevelsAndBestStars()
+	public void MapShowsUnlockedLevelsAndBestStars()
 	{
 		PlayerPrefs.SetInt("LV02_Clearance", 1);
 		PlayerPrefs.SetInt("LV02_star", 2);
@@ -88,7 +88,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M3_ClickingALevelIconLoadsItOnlyWhenUnlocked()
+	public void ClickingALevelIconLoadsItOnlyWhenUnlocked()
 	{
 		Commands.Load("EL000");
 		Run("click ui002_02");
@@ -99,7 +99,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M4_KeyXClearsAllSavedDataAndRestoresTheDefaults()
+	public void KeyXClearsAllSavedDataAndRestoresTheDefaults()
 	{
 		PlayerPrefs.SetInt("LV02_Clearance", 1);
 		PlayerPrefs.SetInt("LV02_star", 2);
@@ -112,7 +112,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M5_KeyOpensAndClosesTheQuitDialog()
+	public void KeyOpensAndClosesTheQuitDialog()
 	{
 		Commands.Load("EL000");
 		Assert.False(Shown("ui012"));
@@ -130,7 +130,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void D1_SpawnedSoundsRemoveThemselves()
+	public void SpawnedSoundsRemoveThemselves()
 	{
 		Commands.Load("EL000");
 		Run("key A", "wait 0.9");
@@ -140,7 +140,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L1_LevelStartsWithABorderedBoardOfPairs()
+	public void LevelStartsWithABorderedBoardOfPairs()
 	{
 		GameManager game = Level(3);
 		Assert.Equal(80, game._tiles.Count);
@@ -160,7 +160,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L2_ClicksSelectDeselectAndMatch()
+	public void ClicksSelectDeselectAndMatch()
 	{
 		GameManager game = PairedLevel(1);
 		game._tiles[10].Init(2);
@@ -208,7 +208,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L3_TimerBarAndScoreFollowPlay()
+	public void TimerBarAndScoreFollowPlay()
 	{
 		PairedLevel(1);
 		Run("wait 10");
@@ -225,7 +225,7 @@ public class GameTests
 	[InlineData(24, 1, 2)]
 	[InlineData(13, 2, 2)]
 	[InlineData(0, 3, 3)]
-	public void L7_StarsFollowTheScoreAndOnlyTheBestIsKept(int slow, int stars, int best)
+	public void StarsFollowTheScoreAndOnlyTheBestIsKept(int slow, int stars, int best)
 	{
 		PlayerPrefs.SetInt("LV01_star", 2);
 		PairedLevel(1);
@@ -236,7 +236,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L7_WinUnlocksAndGoesToTheNextLevel()
+	public void WinUnlocksAndGoesToTheNextLevel()
 	{
 		PairedLevel(8);
 		ClearPairs(0, 24, 0);
@@ -252,7 +252,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L4_ReshuffleKeepsTheFacesAndStopsAtZero()
+	public void ReshuffleKeepsTheFacesAndStopsAtZero()
 	{
 		GameManager game = PairedLevel(1);
 		ClearPairs(0, 1, 0);
@@ -271,7 +271,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L5_PauseStopsTheTimerAndClicks()
+	public void PauseStopsTheTimerAndClicks()
 	{
 		GameManager game = Level(1);
 		float timer = Fill("ui010_03");
@@ -284,7 +284,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L6_MusicAndSoundTogglesAreSaved()
+	public void MusicAndSoundTogglesAreSaved()
 	{
 		GameManager game = Level(1);
 		Run("click ui005_01");
@@ -299,7 +299,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L8_TimeRunningOutShowsTheFailurePanel()
+	public void TimeRunningOutShowsTheFailurePanel()
 	{
 		GameManager game = Level(1);
 		Run("wait 96.1", "click 9");
@@ -314,7 +314,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L9_KeyOpensThePauseMenu()
+	public void KeyOpensThePauseMenu()
 	{
 		Level(1);
 		Run("key Escape");
