@@ -866,20 +866,20 @@ public class GameManager : MonoBehaviour
 		
 		if(a.idTex == b.idTex)
 		{
-			int min1;
-			int max2;
+			int min;
+			int max;
 			
-			CompareID(a,b, out min1, out max2);
+			CompareID(a,b, out min, out max);
 			
-			min1 += x;
+			min += x;
 
 			
 			//相鄰
-			if(min1 == max2)
+			if(min == max)
 			{	
 				return true;
 			}
-			for(int i= min1; i < max2;)
+			for(int i= min; i < max;)
 			{
 				if(_tiles[i].type == true)
 				{
@@ -1212,8 +1212,7 @@ public class GameManager : MonoBehaviour
 				PlayerPrefs.SetInt(keyA,tagObject[i].GetComponent<Tile>().idTex);
 				
 				
-				Tile tmp =tagObject[i].GetComponent<Tile>();
-				tiles3.Add(tmp);
+				tiles3.Add(tagObject[i].GetComponent<Tile>());
 				tagObject3++;
 				t++;
 			}	
@@ -1224,7 +1223,7 @@ public class GameManager : MonoBehaviour
 		for (int i=0;i<tagObject3;i++) {
 			int rn = Mathf.FloorToInt(Random.Range(0,tiles3.Count));
 			string keyB = "uygiu_"+(i+1)+"_01";
-			Tile tt =tiles3[rn].GetComponent<Tile>();
+			Tile tt =tiles3[rn];
 			tt.idTex = PlayerPrefs.GetInt(keyB);
 			// Face index into a 5x5 atlas. The row is flipped because texture offsets start at the
 			// bottom. Example: idTex 7 gives column 2, row 1, offset (0.4, 0.6).
